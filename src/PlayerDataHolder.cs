@@ -368,7 +368,7 @@ public class PlayerDataHolder : MonoBehaviour
             coalGrabberScript.textUnarmed.text = "";
 
         }
-        else if (PlayerPrefs.GetInt("coal grabber is ready to fire") == 0) 
+        else if (PlayerPrefs.GetInt("coal grabber ready to fire") == 0) 
         {
             coalGrabberScript.CoalGrabberIsReadyToFire = false;
         }
