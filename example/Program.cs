@@ -136,6 +136,9 @@ public class Game
             EngineHost.output.WriteLine("scene: " + SceneManager.activeScene);
             foreach (TMPro.TMP_Text text in EngineHost.objects.Where(o => o.activeSelf).SelectMany(o => o.components).OfType<TMPro.TMP_Text>())
                 if (text.text != "") EngineHost.output.WriteLine("  " + text);
+            MouseLook view = UnityEngine.Object.FindObjectOfType<MouseLook>();
+            if (view != null)
+                EngineHost.output.WriteLine("  player at " + view.playerBody.position + ", turned " + view.playerBody.localRotation + ", looking " + view.transform.localRotation);
             return;
         }
         Component script = Script(typeName);

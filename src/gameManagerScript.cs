@@ -74,16 +74,10 @@ public class gameManagerScript : MonoBehaviour
             coalGrabbedEnabled = true;
         }
 
+        // Escape pauses the game and shows the pause menu; Escape again resumes.
         if (Input.GetKeyDown("escape"))
         {
-            if (gameIsPaused == true)
-            {
-                Resume();
-            }
-            else
-            {
-                Pause();
-            }
+            SetPaused(!gameIsPaused);
         }
     }
 
@@ -108,21 +102,12 @@ public class gameManagerScript : MonoBehaviour
         SceneManager.LoadScene("StoryMode");
     }
 
-    void Pause()
+    void SetPaused(bool paused)
     {
-        gameIsPaused = true;
-        pauseMenuUI.SetActive(true);
-        Time.timeScale = 0f;
-        AudioListener.pause = true;
-        Cursor.lockState = CursorLockMode.None;
-    }
-
-    void Resume()
-    {
-        gameIsPaused = false;
-        pauseMenuUI.SetActive(false);
-        Time.timeScale = 1f;
-        AudioListener.pause = false;
-        Cursor.lockState = CursorLockMode.Locked;
+        gameIsPaused = paused;
+        pauseMenuUI.SetActive(paused);
+        Time.timeScale = paused ? 0f : 1f;
+        AudioListener.pause = paused;
+        Cursor.lockState = paused ? CursorLockMode.None : CursorLockMode.Locked;
     }
 }

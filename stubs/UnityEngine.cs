@@ -28,13 +28,14 @@ namespace UnityEngine
 
         public static void Destroy(Object obj)
         {
-            if (obj is GameObject go) { go.destroyed = true; EngineHost.objects.Remove(go); }
-            else if (obj is Component c) c.gameObject.components.Remove(c);
+            GameObject go = (GameObject)obj;
+            go.destroyed = true;
+            EngineHost.objects.Remove(go);
         }
 
         public static void DontDestroyOnLoad(Object target)
         {
-            ((target as Component)?.gameObject ?? (GameObject)target).keptOnLoad = true;
+            ((GameObject)target).keptOnLoad = true;
         }
     }
 
@@ -45,6 +46,8 @@ namespace UnityEngine
         public bool activeSelf { get; private set; } = true;
         internal readonly List<Component> components = new List<Component>();
         internal bool keptOnLoad, destroyed;
+
+        public override string ToString() { return name + (activeSelf ? "" : " (inactive)"); }
 
         public GameObject(string name)
         {
@@ -85,7 +88,7 @@ namespace UnityEngine
     {
         public GameObject gameObject { get; internal set; }
         public Transform transform { get { return gameObject.transform; } }
-        public string tag { get { return gameObject.tag; } set { gameObject.tag = value; } }
+        public string tag { get { return gameObject.tag; } }
         public override string name { get { return gameObject.name; } set { gameObject.name = value; } }
 
         public T GetComponent<T>() where T : Component { return gameObject.GetComponent<T>(); }

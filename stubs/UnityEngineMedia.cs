@@ -1,8 +1,6 @@
 // Stand-in for Unity's engine, written for this project: sound, animation and rendering. Nothing is
 // drawn or heard here: a sound that plays writes a line naming its clip, and the rest keeps the
 // state the scripts set.
-using System.Collections.Generic;
-
 namespace UnityEngine
 {
     public class AudioClip : Object { }
@@ -28,11 +26,8 @@ namespace UnityEngine
 
     public class Animator : Behaviour
     {
-        readonly Dictionary<string, bool> parameters = new Dictionary<string, bool>();
-
-        public void SetBool(string name, bool value) { parameters[name] = value; }
-        public bool GetBool(string name) { return parameters.TryGetValue(name, out bool value) && value; }
-        public void SetTrigger(string name) { parameters[name] = true; }
+        public void SetBool(string name, bool value) { }
+        public void SetTrigger(string name) { }
     }
 
     public class Material : Object { }

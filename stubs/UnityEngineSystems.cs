@@ -19,7 +19,6 @@ namespace UnityEngine
     {
         public static float deltaTime;
         public static float timeScale = 1f;
-        public static float time { get { return (float)EngineHost.now; } }
     }
 
     /// <summary>The host sets a button, key or axis for the next frame; after it they are clear again.</summary>
