@@ -97,12 +97,11 @@ public class Game
 
     static void Move(float horizontal, float vertical, float seconds)
     {
-        for (double t = 0; t < seconds - 1e-9; t += EngineHost.frameStep)
+        EngineHost.RunSeconds(seconds, () =>
         {
             Input.SetAxis("Horizontal", horizontal);
             Input.SetAxis("Vertical", vertical);
-            EngineHost.RunFrame();
-        }
+        });
     }
 
     /// <summary>A UI button wired to Script.Method.</summary>

@@ -154,12 +154,18 @@ namespace UnityEngine
         /// <summary>Calls one of Unity's messages (Awake, Start, Update) when the script has it.</summary>
         internal void Send(string message)
         {
-            if (!messages.TryGetValue((GetType(), message), out MethodInfo method))
-                messages[(GetType(), message)] = method = GetType().GetMethod(message, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, Type.EmptyTypes);
-            method?.Invoke(this, null);
+            Method(message)?.Invoke(this, null);
         }
 
-        static readonly Dictionary<(Type, string), MethodInfo> messages = new Dictionary<(Type, string), MethodInfo>();
+        /// <summary>The script's own method of that name with no parameters, public or not.</summary>
+        MethodInfo Method(string name)
+        {
+            if (!methods.TryGetValue((GetType(), name), out MethodInfo method))
+                methods[(GetType(), name)] = method = GetType().GetMethod(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, Type.EmptyTypes);
+            return method;
+        }
+
+        static readonly Dictionary<(Type, string), MethodInfo> methods = new Dictionary<(Type, string), MethodInfo>();
 
         public void StartCoroutine(IEnumerator routine)
         {
@@ -168,8 +174,7 @@ namespace UnityEngine
 
         public void StartCoroutine(string methodName)
         {
-            MethodInfo method = GetType().GetMethod(methodName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, Type.EmptyTypes);
-            EngineHost.Run(new EngineHost.Routine { owner = this, body = (IEnumerator)method.Invoke(this, null), methodName = methodName });
+            EngineHost.Run(new EngineHost.Routine { owner = this, body = (IEnumerator)Method(methodName).Invoke(this, null), methodName = methodName });
         }
 
         public void StopCoroutine(string methodName)
@@ -251,9 +256,14 @@ namespace UnityEngine
             SceneManagement.SceneManager.FinishLoad();
         }
 
-        public static void RunSeconds(double seconds)
+        /// <summary>Runs that much time in frames; beforeEachFrame can hold input down for each of them.</summary>
+        public static void RunSeconds(double seconds, Action beforeEachFrame = null)
         {
-            for (double t = 0; t < seconds - 1e-9; t += frameStep) RunFrame();
+            for (double t = 0; t < seconds - 1e-9; t += frameStep)
+            {
+                beforeEachFrame?.Invoke();
+                RunFrame();
+            }
         }
 
         /// <summary>Ends a scene: every object not kept by DontDestroyOnLoad goes, with its coroutines.</summary>
