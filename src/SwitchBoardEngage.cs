@@ -250,6 +250,8 @@ public class SwitchBoardEngage : MonoBehaviour
 			navSensorScript.navButtonValue = 69;
 			Debug.Log(navSensorScript.navButtonCombination);
 			navSensorScript.NavSensor_CodeIsCorrect = false;
+			keypadScript.KeyPad_CodeIsCorrect = false;
+			binarySwitchesScript.BinarySwitches_CodeIsCorrect = false;
 
 			keypadScript.slotActive1Combination = UnityEngine.Random.Range(1, 9);
 			keypadScript.slotActive2Combination = UnityEngine.Random.Range(0, 9);
@@ -461,6 +463,7 @@ public class SwitchBoardEngage : MonoBehaviour
 
 			whatButtonScript.playerHasInputTheCorrectCombination = false;
 			keypadScript.KeyPad_CodeIsCorrect = false;
+			binarySwitchesScript.BinarySwitches_CodeIsCorrect = false;
 
 			//for the binaryspace
 			binarySwitchesScript.playerHasFlickedSwitch1_DOWN = false;

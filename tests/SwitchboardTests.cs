@@ -101,18 +101,25 @@ public class SwitchboardTests : Play
     /// <summary>A stage under way with the switchboard on, as after the first solve.</summary>
     void StartTimedRounds()
     {
-        StartStory();
         gameManagerScript gameManager = Find<gameManagerScript>();
         gameManager.navTransitEnabled = gameManager.playerHasAgreedToStartGame = gameManager.playerCanLoseTheGame = true;
         PlayerPrefs.SetInt("first time using nav transit", 0);
+        NextRound();
+        Assert.Equal("TIME LEFT:", Find<SwitchBoardEngage>().SwitchboardTimerFillerText.text);
+    }
+
+    /// <summary>Waits for the next timed round, with the furnace fed so the fuel holds out.</summary>
+    void NextRound()
+    {
+        Find<DifficultyManager>().Fuel_FuelValue = 100;
         SwitchBoardEngage switchBoard = Find<SwitchBoardEngage>();
         WaitFor(() => switchBoard.playerHasToFigureOutProblem);
-        Assert.Equal("TIME LEFT:", switchBoard.SwitchboardTimerFillerText.text);
     }
 
     [Fact]
     public void ATimedRoundLeftUnsolvedEndsTheGame()
     {
+        StartStory();
         StartTimedRounds();
         SwitchBoardEngage switchBoard = Find<SwitchBoardEngage>();
         Do("wait 27");
@@ -123,14 +130,41 @@ public class SwitchboardTests : Play
     }
 
     [Fact]
-    public void SolvingATimedRoundInTimeStopsTheCountdown()
+    public void SolvingEachTimedRoundInTimeStopsTheCountdown()
     {
+        StartStory();
         StartTimedRounds();
         SwitchBoardEngage switchBoard = Find<SwitchBoardEngage>();
         SolveSwitchboard();
         Assert.False(switchBoard.playerHasToFigureOutProblem);
         Assert.Equal("AWAITING DATA", switchBoard.SwitchboardTimerFillerText.text);
         Do("wait 31");
+        NextRound();
+        SolveSwitchboard();
+        Do("wait 31");
         Assert.Same(switchBoard, Find<SwitchBoardEngage>());
+    }
+
+    [Fact]
+    public void ARoundAfterASolvedOneNeedsAllThreePartsAgain()
+    {
+        StartStory();
+        PlayerPrefs.SetInt("first time using nav transit", 0);
+        WakeSwitchboard();
+        SolveSwitchboard();
+        StartTimedRounds();
+        KeyPad keyPad = Find<KeyPad>();
+        BinarySwitches levers = Find<BinarySwitches>();
+        Assert.False(keyPad.KeyPad_CodeIsCorrect || levers.BinarySwitches_CodeIsCorrect);
+
+        SwitchBoardEngage switchBoard = Find<SwitchBoardEngage>();
+        SolveSwitchboard();
+        Do("wait 31");
+        NextRound();
+        SolveSwitchboard(setLevers: false);
+        Do("wait 31");
+        Assert.NotSame(switchBoard, Find<SwitchBoardEngage>());
+        Assert.Equal(1, PlayerPrefs.GetInt("player died during stage 1"));
+        Assert.Equal("StoryMode", UnityEngine.SceneManagement.SceneManager.activeScene);
     }
 }
