@@ -116,7 +116,7 @@ public static class Scenes
         difficulty.CoffeeEnergyAmount = 25;
         difficulty.Fuel_FuelValue = 40;
         difficulty.Fuel_FuelIncrement = 1;
-        difficulty.Fuel_TimeBeforeFuelIncrement = 1.5f;
+        difficulty.Fuel_TimeBeforeFuelIncrement = 0.75f;
         difficulty.Coal_CoalPileOutside = 180;
         difficulty.Coal_CoalPileOutsideNATIVE = 180;
         difficulty.Coal_AmountOfCoalThatGetsGrabbed = 30;

@@ -48,11 +48,11 @@ public class ShipTests : Play
         Do("wait 10");
         Assert.Equal("49", energy.TimeLeftText.text);
         Assert.Equal("95", energy.EnergyTextObject.text);
-        Assert.Equal("94", energy.FuelTextObject.text);
+        Assert.Equal("87", energy.FuelTextObject.text);
         Assert.Equal("990", energy.DistanceLeftText.text);
+        Assert.DoesNotContain("sound: furnaceWarning", heard.ToString());
 
-        Find<DifficultyManager>().Fuel_FuelValue = 29;
-        Do("wait 0.02");
+        Do("wait 44");
         Assert.Contains("sound: furnaceWarning (loop)", heard.ToString());
 
         Find<DifficultyManager>().Energy_EnergyValue = -1;
