@@ -115,6 +115,7 @@ public class Game
 
     static void Slide(string sliderName, float value)
     {
+        if (!sliderEvents.ContainsKey(sliderName)) throw new ArgumentException("no slider " + sliderName);
         Options options = (Options)Script("Options");
         Slider slider = (Slider)typeof(Options).GetField(sliderName).GetValue(options);
         slider.value = value;

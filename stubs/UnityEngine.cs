@@ -256,10 +256,10 @@ namespace UnityEngine
             SceneManagement.SceneManager.FinishLoad();
         }
 
-        /// <summary>Runs that much time in frames; beforeEachFrame can hold input down for each of them.</summary>
+        /// <summary>Runs the number of frames nearest to that much time; beforeEachFrame can hold input down for each of them.</summary>
         public static void RunSeconds(double seconds, Action beforeEachFrame = null)
         {
-            for (double t = 0; t < seconds - 1e-9; t += frameStep)
+            for (long frames = (long)Math.Round(seconds / frameStep); frames > 0; frames--)
             {
                 beforeEachFrame?.Invoke();
                 RunFrame();
