@@ -115,11 +115,11 @@ public class Game
 
     static void Slide(string sliderName, float value)
     {
-        if (!sliderEvents.ContainsKey(sliderName)) throw new ArgumentException("no slider " + sliderName);
+        if (!sliderEvents.TryGetValue(sliderName, out string changed)) throw new ArgumentException("no slider " + sliderName);
         Options options = (Options)Script("Options");
         Slider slider = (Slider)typeof(Options).GetField(sliderName).GetValue(options);
         slider.value = value;
-        typeof(Options).GetMethod(sliderEvents[sliderName]).Invoke(options, null);
+        typeof(Options).GetMethod(changed).Invoke(options, null);
     }
 
     static Component Script(string typeName)

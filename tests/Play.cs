@@ -103,7 +103,7 @@ public abstract class Play : IDisposable
             keyPad.slotActive3CorrectCodeInterface.text, keyPad.slotActive4CorrectCodeInterface.text, "#");
         BinarySwitches levers = Find<BinarySwitches>();
         TMPro.TMP_Text[] digits = { levers.BinaryDigit1text, levers.BinaryDigit2text, levers.BinaryDigit3text, levers.BinaryDigit4text, levers.BinaryDigit5text };
-        for (int i = 0; i < 5 && setLevers; i++) Do("look switch" + (i + 1) + "_trig", digits[i].text == "1" ? "scroll 1" : "scroll -1");
+        if (setLevers) for (int i = 0; i < 5; i++) Do("look switch" + (i + 1) + "_trig", digits[i].text == "1" ? "scroll 1" : "scroll -1");
         Do("look navbutton_" + Find<NavSensor>().navButtonChannelText.text.ToLower(), "click", "look keycard_trig", "click", "look none", "wait 0.5");
     }
 
