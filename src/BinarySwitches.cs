@@ -152,12 +152,13 @@ public class BinarySwitches : MonoBehaviour
         // holds 69 and blocks the match.
         if (Switch1Value == BinaryDigit1Value && Switch2Value == BinaryDigit2Value && Switch3Value == BinaryDigit3Value && Switch4Value == BinaryDigit4Value && Switch5Value == BinaryDigit5Value)
         {
-            // Cancelled flags lock every lever so further scrolling cannot change the solved code.
+            // Cancelled flags lock every lever until PlayerCantTouch frees them a second later.
             playerCanFlickSwitch1Cancelled = true;
             playerCanFlickSwitch2Cancelled = true;
             playerCanFlickSwitch3Cancelled = true;
             playerCanFlickSwitch4Cancelled = true;
             playerCanFlickSwitch5Cancelled = true;
+            StartCoroutine(PlayerCantTouch());
 
             FindObjectOfType<AudioManager>().Play("binary good job");
 

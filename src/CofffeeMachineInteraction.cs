@@ -352,8 +352,9 @@ void Start()
 
         animatorPipeHandle.SetBool("isPipeHandleOpen", true);
         isWaterFlowing = true;
-        // Starts a new copy of the loop on every open. isWaterFlowing is set first, because the
-        // loop checks it before its first wait.
+        // Stops the copy a close may have left waiting, then starts a new one. isWaterFlowing is
+        // set first, because the loop checks it before its first wait.
+        StopCoroutine("WaterIsFlowing");
         StartCoroutine("WaterIsFlowing");
 
         FindObjectOfType<AudioManager>().Play("pipe open");

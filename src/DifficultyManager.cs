@@ -53,6 +53,7 @@ public class DifficultyManager : MonoBehaviour
         // The float overload of Random.Range includes both ends, so a pair 2 and 5 gives a value
         // anywhere from 2 to 5.
         SwitchBoard_TimeBeforeNext_FirstFrameTrue = Random.Range(SwitchBoard_TimeBeforeNext_FirstFrame1, SwitchBoard_TimeBeforeNext_FirstFrame2);
+        SwitchBoard_TimeBeforeNext_DuringGameTrue = Random.Range(SwitchBoard_TimeBeforeNext_DuringGame1, SwitchBoard_TimeBeforeNext_DuringGame2);
         CoalGrabber_TimeBeforeBlip_FirstFrameTrue = Random.Range(CoalGrabber_TimeBeforeBlip_FirstFrame1, CoalGrabber_TimeBeforeBlip_FirstFrame2);
         // The DuringGame value is rolled only once here, not again for each blip.
         CoalGrabber_TimeBeforeBlip_DuringGameTrue = Random.Range(CoalGrabber_TimeBeforeBlip_DuringGame1, CoalGrabber_TimeBeforeBlip_DuringGame2);

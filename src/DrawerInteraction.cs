@@ -371,10 +371,10 @@ public class DrawerInteraction : MonoBehaviour
             playerIsHoldingCoffee = false;
             showCoffeeInHand.enabled = false;
             numberOfCoffeeDeposited = numberOfCoffeeDeposited + 1;
-            if (numberOfFiltersDeposited > 3)
+            if (numberOfCoffeeDeposited > 3)
             {
-                numberOfFiltersDeposited = 3;
-                playerCanDepositFilter = false;
+                numberOfCoffeeDeposited = 3;
+                playerCanDepositCoffee = false;
             }
             FindObjectOfType<AudioManager>().Play("deposit coffee");
         }

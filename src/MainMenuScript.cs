@@ -24,12 +24,13 @@ public class MainMenuScript : MonoBehaviour {
             PlayerPrefs.SetInt("start new game?", 0);
         }
 
-        // 0 means there is no game to continue; 1 means a new game was started.
+        // 1 means a new game was started; 0 means none was, and there is a game to continue only if
+        // an ignition saved a checkpoint.
         if (PlayerPrefs.GetInt("start new game?") == 0){
         continueButton.SetActive(false);                                    //Continue Button inactive/unclickable
         }
 
-        if (PlayerPrefs.GetInt("start new game?") == 1)
+        if (PlayerPrefs.GetInt("start new game?") == 1 || PlayerPrefs.HasKey("fuel level"))
         { //Game was played before
             continueButton.SetActive(true);                                 //Continue Button is active/clickable
         }
@@ -62,8 +63,7 @@ public class MainMenuScript : MonoBehaviour {
 
     public void ContinueGameScene()
     {
-        // Setting 0 means the continue button stays hidden on the next menu visit until a new game
-        // is started.
+        // Setting 0 makes StoryMode load the checkpoint rather than start afresh.
         PlayerPrefs.SetInt("start new game?", 0);
         SceneManager.LoadScene("StoryMode");
     }

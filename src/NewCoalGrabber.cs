@@ -446,10 +446,10 @@ public class NewCoalGrabber : MonoBehaviour
 
     public IEnumerator LeverResetAfterFire()
     {
-        // The lever is allowed again at once, but the breech only clears after 1 s. AmmoIsLoaded
-        // stays true until then, so no new round can go in before the reset.
-        playerIsAllowedToUseLever = true;
+        // The breech only clears after 1 s. AmmoIsLoaded stays true until then, so no new round
+        // can go in before the reset, and the lever is allowed again only with the breech empty.
         yield return new WaitForSeconds(1f);
+        playerIsAllowedToUseLever = true;
         latchAnimation.SetBool("latchIsClosed", false);
         leverAnimation.SetBool("leverIsPulled", false);
         AmmoEngageAnimation.SetBool("ammoHasEngaged", false);

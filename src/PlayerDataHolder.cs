@@ -344,6 +344,7 @@ public class PlayerDataHolder : MonoBehaviour
         if (PlayerPrefs.GetInt("switchboard is turned on") == 1)
         {
             gameManager.navTransitEnabled = true;
+            switchBoardScript.SwitchBoardHasTurnedOn = true;
             switchBoardScript.SwitchBoardHasTurrnedOn_afterstagetwo_FAILSAFE = false;
         } else if (PlayerPrefs.GetInt("switchboard is turned on") == 0) 
         {

@@ -241,6 +241,7 @@ public class SwitchBoardEngage : MonoBehaviour
 			// This flag arms the low-time alarm in Update. It is cleared only when all three parts
 			// are solved.
 			playerHasToFigureOutProblem2 = true;
+			alarmIsPlaying = false;
 
 			//RandomizeTheStuffForSwitchboard
 			navSensorScript.navButtonCombination = UnityEngine.Random.Range(1, 6);
@@ -394,6 +395,7 @@ public class SwitchBoardEngage : MonoBehaviour
 			switchboardSpeaker.PlayOneShot(switchBoardEngage_sound, 7.0f);
 			Debug.Log("starting switchboard coroutine pos 2");
 			playerHasToFigureOutProblem2 = true;
+			alarmIsPlaying = false;
 
 			//RandomizeTheStuffForSwitchboard
 			navSensorScript.navButtonCombination = UnityEngine.Random.Range(1, 6);
@@ -541,6 +543,10 @@ public class SwitchBoardEngage : MonoBehaviour
 				gameManager.EndGame();
 				Debug.Log("aerjgaoeirgjaerogijaergiar YOU FORGOT SOMETHING");
 			}
+			else
+			{
+				switchboardHasEngaged = true;
+			}
 		}
 	}
 
@@ -605,7 +611,7 @@ public class SwitchBoardEngage : MonoBehaviour
 			StartCoroutine(switchBoardEngageRoutine_BeforeDeparture());
 		}
 
-        // The alarm fires once when fewer than 5 seconds remain. With a solve time of 30 this
+        // The alarm fires once a round when fewer than 5 seconds remain. With a solve time of 30 this
         // happens when the display drops to 4, about 26 seconds in. It needs
         // playerHasToFigureOutProblem2, so it stays silent before any timed round.
         if (SwitchboardTimerValue < 5 && alarmIsPlaying == false && playerHasToFigureOutProblem2 == true)

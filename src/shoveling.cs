@@ -64,7 +64,7 @@ public class shoveling : MonoBehaviour
             pile3.enabled = false;
             pile4.enabled = false;
         }
-        if (difficultyManager.Fuel_FuelValue < 25)
+        if (difficultyManager.Fuel_FuelValue > 0 && difficultyManager.Fuel_FuelValue < 25)
         {
             pile1.enabled = true;
             pile2.enabled = false;
@@ -154,7 +154,7 @@ public class shoveling : MonoBehaviour
             difficultyManager.Coal_CoalPileOutside = difficultyManager.Coal_CoalPileOutside - difficultyManager.Coal_AmountOfCoalThatGetsGrabbed;
             //clickenergy
             difficultyManager.Energy_EnergyValue = difficultyManager.Energy_EnergyValue - difficultyManager.Energy_ShovellingEnergy;
-            scriptEnergy.EnergyTextObject.text = EnergyValue.ToString();
+            scriptEnergy.EnergyTextObject.text = difficultyManager.Energy_EnergyValue.ToString();
             if (difficultyManager.Coal_CoalPileOutside < 30f)
             {
                difficultyManager.Coal_CoalPileOutside = 30f;

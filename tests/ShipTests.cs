@@ -32,6 +32,7 @@ public class ShipTests : Play
         StartStory();
         DifficultyManager d = Find<DifficultyManager>();
         Assert.InRange(d.SwitchBoard_TimeBeforeNext_FirstFrameTrue, d.SwitchBoard_TimeBeforeNext_FirstFrame1, d.SwitchBoard_TimeBeforeNext_FirstFrame2);
+        Assert.InRange(d.SwitchBoard_TimeBeforeNext_DuringGameTrue, d.SwitchBoard_TimeBeforeNext_DuringGame1, d.SwitchBoard_TimeBeforeNext_DuringGame2);
         Assert.InRange(d.CoalGrabber_TimeBeforeBlip_FirstFrameTrue, d.CoalGrabber_TimeBeforeBlip_FirstFrame1, d.CoalGrabber_TimeBeforeBlip_FirstFrame2);
         Assert.InRange(d.CoalGrabber_TimeBeforeBlip_DuringGameTrue, d.CoalGrabber_TimeBeforeBlip_DuringGame1, d.CoalGrabber_TimeBeforeBlip_DuringGame2);
         Assert.InRange(d.CoalGrabber_WaitBeforeYouHaveToFireTrue, d.CoalGrabber_WaitBeforeYouHaveToFire1, d.CoalGrabber_WaitBeforeYouHaveToFire2);
@@ -126,6 +127,7 @@ public class ShipTests : Play
         StartStory();
         GrabHeadset();
         StockMachine();
+        WakeSwitchboard();
         Ignite();
         Do("wait 5");
         Find<DifficultyManager>().Fuel_FuelValue = -1;
@@ -143,10 +145,14 @@ public class ShipTests : Play
         Assert.False(mission.playerHasFinished_stage1);
         Assert.True(Find<gameManagerScript>().coffeeMachineEnabled);
         Assert.Equal("Get ready for departure!", mission.hintMainText.text);
+        Do("wait 4.1");
+        Assert.NotEqual("", Find<KeyPad>().slotActive1CorrectCodeInterface.text);
 
         Do("look big red button", "click", "wait 8.4");
         Assert.True(Find<gameManagerScript>().playerHasAgreedToStartGame);
         Assert.Equal("59", Find<Energy>().TimeLeftText.text);
+        game = new Game(prefs);
+        Assert.True(Find<MainMenuScript>().continueButton.activeSelf);
     }
 
     [Fact]

@@ -54,6 +54,10 @@ public class StationTests : Play
         StockMachine();
         CofffeeMachineInteraction machine = Find<CofffeeMachineInteraction>();
         Assert.Equal("100", machine.waterValueObject.text);
+        machine.WaterValue = 0;
+        Do("look pipehandle_trig", "click", "wait 1.5", "click", "wait 0.3", "click", "wait 4.5", "click");
+        Assert.Equal(25f, machine.WaterValue);
+        machine.WaterValue = 100;
         Do("look machinebutton_water", "click", "look machinebutton_coffee", "click", "look machinebutton_filter", "click", "wait 0.02");
         Assert.Equal("CONTENTS ENGAGED", machine.engageSystemsTextObject.text);
         Assert.Same(machine.greenLight, machine.WaterButtonLight.GetComponent<MeshRenderer>().material);
@@ -161,10 +165,11 @@ public class StationTests : Play
         d.Coal_CoalPileOutside = 30;
         Do("look coal grabber ammo pile", "click", "look coal grabber ammo inside", "click", "look coal grabber lever", "click", "wait 3.1");
         Assert.False(Find<NewCoalGrabber>().PlayerMustNowReact);
-        Do("look coal grabber fire button", "click", "wait 6");
+        Do("look coal grabber fire button", "click", "look coal grabber lever", "click", "wait 6");
         Assert.Contains("sound: failure", heard.ToString());
         Assert.Equal(30f, d.Coal_CoalPileOutside);
         Assert.Equal(1, PlayerPrefs.GetInt("player first time coal grabber"));
+        Assert.False(Find<NewCoalGrabber>().playerCanOperateButton);
     }
 
     [Fact]

@@ -55,6 +55,9 @@ public class SwitchboardTests : Play
         Do("wait 0.02");
         Assert.True(levers.BinarySwitches_CodeIsCorrect);
         Assert.Contains("sound: binary good job", heard.ToString());
+        Assert.True(levers.playerCanFlickSwitch1Cancelled);
+        Do("wait 1", "look switch1_trig", "scroll 1", "wait 0.02");
+        Assert.Equal(1, levers.Switch1Value);
     }
 
     [Fact]
@@ -142,6 +145,7 @@ public class SwitchboardTests : Play
         NextRound();
         SolveSwitchboard();
         Do("wait 31");
+        NextRound();
         Assert.Same(switchBoard, Find<SwitchBoardEngage>());
     }
 
