@@ -51,13 +51,11 @@ public class StationTests : Play
     {
         StartStory();
         GrabHeadset();
-        StockMachine();
         CofffeeMachineInteraction machine = Find<CofffeeMachineInteraction>();
-        Assert.Equal("100", machine.waterValueObject.text);
-        machine.WaterValue = 0;
         Do("look pipehandle_trig", "click", "wait 1.5", "click", "wait 0.3", "click", "wait 4.5", "click");
         Assert.Equal(25f, machine.WaterValue);
-        machine.WaterValue = 100;
+        StockMachine();
+        Assert.Equal("100", machine.waterValueObject.text);
         Do("look machinebutton_water", "click", "look machinebutton_coffee", "click", "look machinebutton_filter", "click", "wait 0.02");
         Assert.Equal("CONTENTS ENGAGED", machine.engageSystemsTextObject.text);
         Assert.Same(machine.greenLight, machine.WaterButtonLight.GetComponent<MeshRenderer>().material);
