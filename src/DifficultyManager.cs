@@ -15,32 +15,59 @@ public class DifficultyManager : MonoBehaviour
 
     [Header("       SWITCHBOARD TIMING")]
     public float SwitchBoard_TimeBeforeNext_FirstFrame1;
-    public float SwitchBoard_TimeBeforeNext_FirstFrame2;    public float SwitchBoard_TimeBeforeNext_FirstFrameTrue;    [Space]    public float SwitchBoard_TimeBeforeNext_DuringGame1;
-    public float SwitchBoard_TimeBeforeNext_DuringGame2;    public float SwitchBoard_TimeBeforeNext_DuringGameTrue;    [Space]    public int SwitchBoard_TimeToSolveProblem;
+    public float SwitchBoard_TimeBeforeNext_FirstFrame2;
+    public float SwitchBoard_TimeBeforeNext_FirstFrameTrue;
+    [Space]
+    public float SwitchBoard_TimeBeforeNext_DuringGame1;
+    public float SwitchBoard_TimeBeforeNext_DuringGame2;
+    public float SwitchBoard_TimeBeforeNext_DuringGameTrue;
+    [Space]
+    public int SwitchBoard_TimeToSolveProblem;
 
     [Header("       COALGRABBER TIMING")]
     public float CoalGrabber_TimeBeforeBlip_FirstFrame1;
-    public float CoalGrabber_TimeBeforeBlip_FirstFrame2;    public float CoalGrabber_TimeBeforeBlip_FirstFrameTrue;    [Space]    public float CoalGrabber_TimeBeforeBlip_DuringGame1;
-    public float CoalGrabber_TimeBeforeBlip_DuringGame2;    public float CoalGrabber_TimeBeforeBlip_DuringGameTrue;    [Space]    public float CoalGrabber_TimeToMoveThere;    [Space]    public float CoalGrabber_WaitBeforeYouHaveToFire1;
-    public float CoalGrabber_WaitBeforeYouHaveToFire2;    public float CoalGrabber_WaitBeforeYouHaveToFireTrue;    [Space]    public float CoalGrabber_WaitUntilNextBlip;    public float CoalGrabber_FinalReactionTime;
+    public float CoalGrabber_TimeBeforeBlip_FirstFrame2;
+    public float CoalGrabber_TimeBeforeBlip_FirstFrameTrue;
+    [Space]
+    public float CoalGrabber_TimeBeforeBlip_DuringGame1;
+    public float CoalGrabber_TimeBeforeBlip_DuringGame2;
+    public float CoalGrabber_TimeBeforeBlip_DuringGameTrue;
+    [Space]
+    public float CoalGrabber_TimeToMoveThere;
+    [Space]
+    public float CoalGrabber_WaitBeforeYouHaveToFire1;
+    public float CoalGrabber_WaitBeforeYouHaveToFire2;
+    public float CoalGrabber_WaitBeforeYouHaveToFireTrue;
+    [Space]
+    public float CoalGrabber_WaitUntilNextBlip;
+    public float CoalGrabber_FinalReactionTime;
 
     [Header("       ENERGY & FUEL")]
     public float Energy_EnergyValue;
     public float Energy_EnergyIncrement;
     public float Energy_TimeBeforeIncrement;
+    public float Energy_ShovellingEnergy;
     /// <summary>
     /// Integer energy added per cup drunk, applied before the 100 cap.
     /// </summary>
-    public float Energy_ShovellingEnergy;    [Space]    public int CoffeeEnergyAmount;    [Space]    public float Fuel_FuelValue;
+    [Space]
+    public int CoffeeEnergyAmount;
+    [Space]
+    public float Fuel_FuelValue;
     public float Fuel_FuelIncrement;
-    public float Fuel_TimeBeforeFuelIncrement;    [Space]    public float Coal_CoalPileOutside;
+    public float Fuel_TimeBeforeFuelIncrement;
+    [Space]
+    public float Coal_CoalPileOutside;
     public float Coal_AmountOfCoalThatGetsGrabbed;
     public float Coal_CoalPileOutsideNATIVE;
-    public float AmountOfFuelThatGetsShovelled;    [Space]    public float DelayBeforeFuelArrives;
+    public float AmountOfFuelThatGetsShovelled;
+    [Space]
+    public float DelayBeforeFuelArrives;
 
     [Header("       DISTANCE METER")]
     public float DistanceToTravel;
-    public float DistanceIncrement;    public float DistanceTimeBeforeIncrement;
+    public float DistanceIncrement;
+    public float DistanceTimeBeforeIncrement;
 
     [Header("       SHOVEL DURABILITY")]
     public int ShovelDurability1;
