@@ -100,10 +100,10 @@ public class MissionControlPanel : MonoBehaviour
 
         // The same ray is cast three times, once per target tag; each cast clears its own flag
         // when nothing is hit, so a flag never stays true after the player looks away.
-        RaycastHit hitLatches;
-        if (Physics.Raycast(PlayerCamera.transform.position, PlayerCamera.transform.forward, out hitLatches, RayCastDistance))
+        RaycastHit hitHeadset;
+        if (Physics.Raycast(PlayerCamera.transform.position, PlayerCamera.transform.forward, out hitHeadset, RayCastDistance))
         {
-            if (hitLatches.collider.tag == "headset trig")
+            if (hitHeadset.collider.tag == "headset trig")
             {
                 playerCanGrabHeadset = true;
             }
