@@ -64,12 +64,12 @@ public class WhatButtonIsPressed : MonoBehaviour
     {
 
         // Verificar botao Keypad0
-        if (Physics.Raycast(PlayerCamera.transform.position, PlayerCamera.transform.forward, out RaycastHit hit, RayCastDistance))
+        if (Physics.Raycast(PlayerCamera.transform.position, PlayerCamera.transform.forward, out RaycastHit hit0, RayCastDistance))
         {
             // Only the first collider the ray hits counts. Anything tagged differently in front of
             // the key, even another key, turns this flag off. The tag must match exactly,
             // including case.
-            if (hit.collider.tag == "keypad0")
+            if (hit0.collider.tag == "keypad0")
             {
                 playerCanPressKeypad0 = true;
             } else { playerCanPressKeypad0 = false; }
@@ -90,9 +90,9 @@ public class WhatButtonIsPressed : MonoBehaviour
         ////////////////////////////////////////////////////////////////////////////////////////////////////////
         
         // Verificar botao Keypad1
-        if (Physics.Raycast(PlayerCamera.transform.position, PlayerCamera.transform.forward, out RaycastHit hitInfo, RayCastDistance))
+        if (Physics.Raycast(PlayerCamera.transform.position, PlayerCamera.transform.forward, out RaycastHit hit1, RayCastDistance))
         {
-            if (hitInfo.collider.tag == "keypad1")
+            if (hit1.collider.tag == "keypad1")
             {
                 playerCanPressKeypad1 = true;
             } else { playerCanPressKeypad1 = false; }
@@ -108,9 +108,9 @@ public class WhatButtonIsPressed : MonoBehaviour
         /////////////////////////////////////////////////////////////////////////////////////////////////////
         
         // Verificar botao Keypad2
-        if (Physics.Raycast(PlayerCamera.transform.position, PlayerCamera.transform.forward, out RaycastHit PlayerHit, RayCastDistance))
+        if (Physics.Raycast(PlayerCamera.transform.position, PlayerCamera.transform.forward, out RaycastHit hit2, RayCastDistance))
         {
-            if (PlayerHit.collider.tag == "keypad2")
+            if (hit2.collider.tag == "keypad2")
             {
                 playerCanPressKeypad2 = true;
             } else { playerCanPressKeypad2 = false; }
@@ -126,9 +126,9 @@ public class WhatButtonIsPressed : MonoBehaviour
         ////////////////////////////////////////////////////////////////////////////////////////////////////
 
         // Verificar botao Keypad2
-        if (Physics.Raycast(PlayerCamera.transform.position, PlayerCamera.transform.forward, out RaycastHit PlayerRaycastHit, RayCastDistance))
+        if (Physics.Raycast(PlayerCamera.transform.position, PlayerCamera.transform.forward, out RaycastHit hit2Again, RayCastDistance))
         {
-            if (PlayerRaycastHit.collider.tag == "keypad2")
+            if (hit2Again.collider.tag == "keypad2")
             {
                 playerCanPressKeypad2 = true;
             } else { playerCanPressKeypad2 = false; }
@@ -162,9 +162,9 @@ public class WhatButtonIsPressed : MonoBehaviour
         /////////////////////////////////////////////////////////////////////////////////////////////////
 
         // Verificar botao Keypad4
-        if (Physics.Raycast(PlayerCamera.transform.position, PlayerCamera.transform.forward, out RaycastHit PlayerHit4, RayCastDistance))
+        if (Physics.Raycast(PlayerCamera.transform.position, PlayerCamera.transform.forward, out RaycastHit hit4, RayCastDistance))
         {
-            if (PlayerHit4.collider.tag == "keypad4")
+            if (hit4.collider.tag == "keypad4")
             {
                 playerCanPressKeypad4 = true;
             } else { playerCanPressKeypad4 = false; }
@@ -270,10 +270,10 @@ public class WhatButtonIsPressed : MonoBehaviour
         ////////////////////////////////////////////////////////////////////////////
 
         // Verificar botao Keypad*
-        if (Physics.Raycast(PlayerCamera.transform.position, PlayerCamera.transform.forward, out RaycastHit hitstar, RayCastDistance))
+        if (Physics.Raycast(PlayerCamera.transform.position, PlayerCamera.transform.forward, out RaycastHit hitStar, RayCastDistance))
         {
             // Tags for the star and hash keys are the literal symbols, not words.
-            if (hitstar.collider.tag == "keypad*")
+            if (hitStar.collider.tag == "keypad*")
             {
                 playerCanPressKeypadStar = true;
             } else { playerCanPressKeypadStar = false; }
